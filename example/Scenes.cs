@@ -135,7 +135,7 @@ public static class Scenes
 	static GameObject Car(string name, GameObject environment)
 	{
 		GameObject car = Add(name, environment, -2.21f, laneY[1], -3, typeof(Xedua), typeof(Animator));
-		GameObject body = Box(Add("body", car, 0, 0, 0), 0.5f, 0.5f);
+		GameObject body = Box(Add("body", car, 0, 0, 0), 0.5f, 0.8f);
 		body.AddComponent<CollisionXeDuaBody>().xe = car;
 		car.SetActive(false);
 		return car;
