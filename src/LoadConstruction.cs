@@ -105,7 +105,7 @@ public class LoadConstruction : MonoBehaviour {
 
 
 			//load item
-		 int randomItem=Random.Range(0,3);
+		 int randomItem=Random.Range(0,4);
 			
 			switch (randomItem)
 			{

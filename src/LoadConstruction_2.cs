@@ -116,8 +116,7 @@ public class LoadConstruction_2 : MonoBehaviour {
                 arrSaveType.Add(randomItem); //add loại vật cản vào list
 
                 listConstruction[randomItem].Type = randomItem;
-                // Stores Common.lane rather than the chosen lane.
-                listConstruction[randomItem].Lane = Common.lane;
+                listConstruction[randomItem].Lane = lane;
 
                 //thêm phần tử game object của loại vật cản vào list
                 switch (randomItem)

@@ -57,8 +57,7 @@ public class LoadConstruction_3 : MonoBehaviour
         listConstruction.Add(barier_lopxe.GetComponent<Construction>());
 
         // Assigns the same static list that LoadConstruction_2 also creates in Awake. Whichever
-        // Awake runs last owns it, yet this class removes from it in disabled() without adding to
-        // it.
+        // Awake runs last owns it; both spawners add to it and remove from it.
         Common.saveTypeOb2 = new List<GameObject>();
     }
 
@@ -99,8 +98,8 @@ public class LoadConstruction_3 : MonoBehaviour
                 check = false;
                 arrSaveType.Add(randomItem); //add loại vật cản vào list
                 listConstruction[randomItem].Type = randomItem;
-                // Records Common.lane rather than the lane chosen here.
-                listConstruction[randomItem].Lane = Common.lane;
+                listConstruction[randomItem].Lane = lane;
+                Common.saveTypeOb2.Add(transFromConstruction[randomItem].gameObject);
 
                 break;
             }

@@ -87,9 +87,8 @@ public class LoadItem : MonoBehaviour
 
         while (check_) //chọn lane load vật cản 
         {
-            // Range(0, 3) gives only 0 to 2, so lane four never gets an item. If _lane and
-            // _lane_two cover two of those three lanes, only one lane is left.
-            lane = UnityEngine.Random.Range(0, 3);
+            // Range(0, 4) gives 0 to 3; if _lane and _lane_two differ, two lanes are left.
+            lane = UnityEngine.Random.Range(0, 4);
             if (lane != _lane && lane != _lane_two)
             {
                 condition = true;
@@ -103,7 +102,7 @@ public class LoadItem : MonoBehaviour
         // Adds the item whichever lane was picked, so both lists grow before the object is shown.
         arrSaveType.Add(randomItem);
         listItem[randomItem].Type = randomItem;
-        listItem[randomItem].Lane = Common.lane;
+        listItem[randomItem].Lane = lane;
 
         //thêm phần tử game object của loại vật cản vào list
         switch (randomItem)
@@ -166,8 +165,8 @@ public class LoadItem : MonoBehaviour
 
         while (check_) //chọn lane load vật cản 
         {
-            // Lanes 0 to 2 only, as in LoadItemPlay_2.
-            lane = UnityEngine.Random.Range(0, 3);
+            // Lanes 0 to 3, as in LoadItemPlay_2.
+            lane = UnityEngine.Random.Range(0, 4);
             if (lane != _lane)
             {
                 condition = true;
@@ -180,7 +179,7 @@ public class LoadItem : MonoBehaviour
         }
         arrSaveType.Add(randomItem);
         listItem[randomItem].Type = randomItem;
-        listItem[randomItem].Lane = Common.lane;
+        listItem[randomItem].Lane = lane;
 
         //thêm phần tử game object của loại vật cản vào list
         switch (randomItem)
@@ -250,7 +249,7 @@ public class LoadItem : MonoBehaviour
     //hàm tắt active các vật phẩm
     private void disabled()
     {
-        switch (randomItem)
+        switch (arrSaveType[0])
         {
             case 0:
                 speed.SetActive(false);

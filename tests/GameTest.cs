@@ -70,4 +70,11 @@ public abstract class GameTest : IDisposable
 	{
 		while (Common.lane != lane) Host.Swipe(Common.lane > lane);
 	}
+
+	/// <summary>Swipes the runner into a lane where nothing is on screen.</summary>
+	protected static void Dodge()
+	{
+		int[] taken = new[] { "construction", "construction_2", "construction_3", "item" }.SelectMany(Shown).Select(LaneOf).ToArray();
+		SwipeTo(Enumerable.Range(0, 4).First(l => l != Common.lane && !taken.Contains(l)));
+	}
 }

@@ -273,8 +273,7 @@ public class JobTests : GameTest
 		Host.Wait(0.6);
 		Assert.Equal(Vector3.zero, copy.transform.localPosition);
 		Assert.Equal(new Vector2(1, 1), helpers.ratioScreen());
-		int[] taken = Shown("construction_2").Concat(Shown("item")).Select(LaneOf).ToArray();
-		SwipeTo(new[] { 0, 2, 3 }.First(l => !taken.Contains(l)));
+		Dodge();
 		Host.Wait(1.3);
 		Assert.False(Common.die);
 		Assert.False(heart.activeSelf);
