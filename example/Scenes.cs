@@ -20,9 +20,7 @@ public static class Scenes
 	static void Build(string name, Action builder)
 	{
 		Console.WriteLine("Loaded scene " + name);
-		GameObject camera = Add("Main Camera", null, 0, 0, -10, typeof(Camera), typeof(MainCamera));
-		camera.tag = "MainCamera";
-		camera.GetComponent<Camera>().orthographicSize = Screen.height / 200f;
+		Add("Main Camera", null, 0, 0, -10, typeof(Camera), typeof(MainCamera)).tag = "MainCamera";
 		builder();
 		Wire();
 	}

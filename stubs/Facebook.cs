@@ -9,7 +9,7 @@ using Newtonsoft.Json.Linq;
 
 namespace Facebook
 {
-	public enum HttpMethod { GET, POST, DELETE }
+	public enum HttpMethod { GET }
 }
 
 public delegate void FacebookDelegate(FBResult result);
