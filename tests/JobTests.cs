@@ -133,7 +133,7 @@ public class JobTests : GameTest
 		Assert.True(Active("carXeDua"));
 		Host.Wait(1);
 		Assert.False(Common.die);
-		Assert.True(Engine.Objects.Any(o => o.name == "no(Clone)"));
+		Assert.Contains(Engine.Objects, o => o.name == "no(Clone)");
 		Host.Swipe(lane == 3);
 		Host.Wait(0.5);
 		Assert.NotEqual(lane, Common.lane);

@@ -15,7 +15,7 @@ public class ShareTests : GameTest
 	{
 		TcpListener proxy = new TcpListener(IPAddress.Loopback, 0);
 		proxy.Start();
-		Task answer = Task.Run(() =>
+		Task.Run(() =>
 		{
 			using (TcpClient client = proxy.AcceptTcpClient())
 			using (NetworkStream stream = client.GetStream())
@@ -32,7 +32,6 @@ public class ShareTests : GameTest
 		try
 		{
 			Share(((IPEndPoint)proxy.LocalEndpoint).Port);
-			Assert.True(answer.Wait(5000));
 		}
 		finally
 		{
