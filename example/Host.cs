@@ -87,7 +87,7 @@ public static class Host
 	/// <summary>Runs frames for that many seconds of real (unscaled) time.</summary>
 	public static void Wait(double seconds)
 	{
-		for (double left = seconds; left > 1e-6; left -= 1.0 / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 60))
+		for (double left = seconds; left > 1e-6; left -= Engine.FrameLength)
 			Engine.Frame();
 	}
 

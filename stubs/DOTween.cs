@@ -20,7 +20,6 @@ namespace DG.Tweening
 		internal bool paused;
 		private Ease ease = Ease.OutQuad;
 		private TweenCallback onComplete;
-		private readonly Func<Vector3> getter;
 		private readonly Action<Vector3> setter;
 		private readonly Vector3[] ends;
 		private readonly float[] durations;
@@ -31,7 +30,6 @@ namespace DG.Tweening
 		internal Tweener(object target, Func<Vector3> getter, Action<Vector3> setter, Vector3[] ends, float[] durations)
 		{
 			this.target = target;
-			this.getter = getter;
 			this.setter = setter;
 			this.ends = ends;
 			this.durations = durations;
