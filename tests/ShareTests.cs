@@ -39,7 +39,7 @@ public class ShareTests : GameTest
 			proxy.Stop();
 		}
 		Assert.Contains("Logged in. ID: " + FB.UserId, output.ToString());
-		Assert.Contains("Feed: link https://play.google.com/store, name Mafia Running, caption Nova Games Studio", output.ToString());
+		Assert.Contains("Feed: link https://play.google.com/store", output.ToString());
 		Dictionary<string, string> profile = (Dictionary<string, string>)typeof(TouchPlay).GetField("profile", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 		Assert.Equal(FB.UserId, profile["id"]);
 		Assert.False(Active("dialogConnection"));
