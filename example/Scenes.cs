@@ -8,7 +8,8 @@ using UnityEngine;
 
 public static class Scenes
 {
-	static readonly float[] laneY = { 0.6f, -0.5f, -1.65f, -2.84f };
+	/// <summary>The runner's y in each of the four lanes.</summary>
+	public static readonly float[] laneY = { 0.6f, -0.5f, -1.65f, -2.84f };
 
 	public static void Register()
 	{

@@ -62,8 +62,7 @@ public abstract class GameTest : IDisposable
 	/// <summary>The runner's lane nearest the object.</summary>
 	protected static int LaneOf(GameObject o)
 	{
-		float[] lanes = { 0.6f, -0.5f, -1.65f, -2.84f };
-		return Enumerable.Range(0, 4).OrderBy(l => System.Math.Abs(lanes[l] - o.transform.localPosition.y)).First();
+		return Enumerable.Range(0, 4).OrderBy(l => System.Math.Abs(Scenes.laneY[l] - o.transform.localPosition.y)).First();
 	}
 
 	protected static void SwipeTo(int lane)

@@ -141,7 +141,7 @@ public class JobTests : GameTest
 		Host.Wait(3.7);
 		Assert.False(Active("carXeDua"));
 		Assert.True(Active("Player"));
-		Assert.Equal(new[] { 0.6f, -0.5f, -1.65f, -2.84f }[Common.lane], At("Player").y, 2);
+		Assert.Equal(Scenes.laneY[Common.lane], At("Player").y, 2);
 	}
 
 	[Fact]
