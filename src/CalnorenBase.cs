@@ -117,8 +117,8 @@ public class CalnorenBase : MonoBehaviour {
 	//rotate following touch
 	public void RotateFollowing (GameObject _gameobject, Vector3 _touchPosition) {
 		Vector3 dir = _touchPosition - transform.position;
-		// The +90 makes the object's up axis face the touch instead of its right axis.
-		float angle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg + 90;
+		// The -90 makes the object's up axis face the touch instead of its right axis.
+		float angle = Mathf.Atan2(dir.y, dir.x) * Mathf.Rad2Deg - 90;
 		_gameobject.transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);
 	}
 

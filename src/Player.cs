@@ -213,8 +213,8 @@ public class Player : MonoBehaviour {
 	{
 		if(Common.playGame == true)
 		{
-			// A swipe turns back on every obstacle collider that a tap may have turned off for
-			// other lanes.
+			// A swipe turns back on every obstacle and item collider that a tap may have turned off
+			// for other lanes.
 			if(Common.saveTypeOb1.Count > 0)
 			{
 				foreach(GameObject item in Common.saveTypeOb1)
@@ -226,6 +226,14 @@ public class Player : MonoBehaviour {
 			if(Common.saveTypeOb2.Count > 0)
 			{
 				foreach(GameObject item in Common.saveTypeOb2)
+				{
+					item.collider2D.enabled = true;
+				}
+			}
+			
+			if(Common.saveTypeItem.Count > 0)
+			{
+				foreach(GameObject item in Common.saveTypeItem)
 				{
 					item.collider2D.enabled = true;
 				}

@@ -59,7 +59,7 @@ public class TextScore : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		if(updateSpeed && Common.score >=100)
+		if(updateSpeed && Common.score >=100 && highScore == false)
 		{
 			updateSpeed = false;
 			time = 0.1f;

@@ -70,6 +70,7 @@ public class TouchPlay : MonoBehaviour {
 	public GameObject dialogConnection;
 	public GameObject btnShareFacebook;
 	private string meQueryString = "me/photos";
+	private bool retriedAPI;
 
 	private CalnorenBase calnorenBase;
 	private tk2dSprite spriteSound;
@@ -370,14 +371,17 @@ public class TouchPlay : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// On error the same request is sent again with no limit, so a persistent error keeps retrying.
+	/// On error the same request is sent again once, so a persistent error ends after one retry.
 	/// </summary>
 	private void APICallback(FBResult result) {
 		Util.Log("APICallback");
 		if (result.Error != null) {
 			Util.LogError(result.Error);
-			// Let's just try again
-			FB.API(meQueryString, Facebook.HttpMethod.GET, APICallback);
+			// Let's just try again, once
+			if (!retriedAPI) {
+				retriedAPI = true;
+				FB.API(meQueryString, Facebook.HttpMethod.GET, APICallback);
+			}
 			return;
 		}
 

@@ -25,15 +25,17 @@ public class UV_Scrolling : MonoBehaviour {
 			// rather than continue smoothly.
 			float offset = Time.time * -scrollSpeed;
 			if (isVertical) {
-				renderer.material.mainTextureOffset = new Vector2(-offset, 0);
+				renderer.material.mainTextureOffset = new Vector2(0, offset);
 			} else {
 				renderer.material.mainTextureOffset = new Vector2(offset, 0);
 			}
 			// Road layers switch permanently to 0.7 once the score reaches 100, and that becomes
-			// the speed restored after a boost.
+			// the speed restored after a boost; a boost under way keeps its speed.
 			if (updateSpeed && Common.score >= 100 && isRoad) {
 				updateSpeed = false;
-				scrollSpeed = 0.7f;
+				if (scrollSpeed == defaultSpeed) {
+					scrollSpeed = 0.7f;
+				}
 				defaultSpeed = 0.7f;
 			}
 		}

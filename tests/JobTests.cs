@@ -63,19 +63,24 @@ public class JobTests : GameTest
 		GameObject barrier = Shown("construction").Single();
 		Host.Swipe(false);
 		Host.Wait(0.2);
+		C<LoadItem>("item").LoadItemPlay(Common.lane);
+		GameObject item = Shown("item").Single();
 		Host.Tap();
 		Assert.True(C<Animator>("Player").GetCurrentAnimatorStateInfo(0).IsName("jump"));
-		Assert.False(Active("Player/shadown") || barrier.collider2D.enabled);
+		Assert.False(Active("Player/shadown") || barrier.collider2D.enabled || item.collider2D.enabled);
 		Host.Wait(0.5);
 		Assert.True(Running() && Active("Player/shadown"));
 		Host.Swipe(false);
-		Assert.True(barrier.collider2D.enabled);
+		Assert.True(barrier.collider2D.enabled && item.collider2D.enabled);
 	}
 
 	[Fact]
 	public void SpawnersSendBarriersInTheRunnersLaneAndAnotherAndTheRoadScrolls()
 	{
-		Play();
+		Host.Start("Home");
+		C<UV_Scrolling>("planeCityOne").isVertical = true;
+		Host.Wait(2);
+		Host.Tap("btnPlay");
 		Host.Wait(1.05);
 		GameObject mine = Shown("construction").Single(), other = Shown("construction_2").Single();
 		Assert.Equal(-0.36f, mine.transform.localPosition.y, 2);
@@ -83,6 +88,8 @@ public class JobTests : GameTest
 		Assert.NotEqual(-0.36f, other.transform.localPosition.y, 2);
 		Assert.True(mine.transform.localPosition.x < 6.3f);
 		Assert.NotEqual(0, O("planeRoad").renderer.material.mainTextureOffset.x);
+		Assert.Equal(0f, O("planeCityOne").renderer.material.mainTextureOffset.x);
+		Assert.True(O("planeCityOne").renderer.material.mainTextureOffset.y < 0);
 		Host.Swipe(false);
 		Host.Wait(1);
 		Assert.Equal(2, Shown("construction").Length);
@@ -273,6 +280,8 @@ public class JobTests : GameTest
 		Host.Wait(0.6);
 		Assert.Equal(Vector3.zero, copy.transform.localPosition);
 		Assert.Equal(new Vector2(1, 1), helpers.ratioScreen());
+		helpers.RotateFollowing(copy, helpers.transform.position + new Vector3(1, 0, 0));
+		Assert.Equal(-0.707f, copy.transform.rotation.z, 3);
 		Dodge();
 		Host.Wait(1.3);
 		Assert.False(Common.die);
