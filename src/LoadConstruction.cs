@@ -291,7 +291,7 @@ public class LoadConstruction : MonoBehaviour {
 	{
 			foreach(int j in arrSaveType)
 		{
-		transFromConstruction[j].DOPause();
+		transFromConstruction[j].DOKill();
 
 		}
 		foreach(int j in arrSaveType)

@@ -165,6 +165,12 @@ public class LoadConstruction_2 : MonoBehaviour {
     //đưa game object có sẵn ra để sử dụng (có nghĩa là load vật cản)
     private void GetConstruction(int type, Vector3 position)
     {
+        // A type still moving restarts: its old tween and its older list entry go.
+        if (transFromConstruction[type].DOKill() > 0)
+        {
+            arrSaveType.Remove(type);
+            Common.saveTypeOb2.Remove(transFromConstruction[type].gameObject);
+        }
         switch (type)
         {
             case 0:
@@ -284,7 +290,7 @@ public class LoadConstruction_2 : MonoBehaviour {
     {
         foreach (int i in arrSaveType)
         {
-            transFromConstruction[i].DOPause();
+            transFromConstruction[i].DOKill();
         }
 
         foreach (int i in arrSaveType)

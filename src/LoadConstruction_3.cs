@@ -205,7 +205,7 @@ public class LoadConstruction_3 : MonoBehaviour
     {
         foreach (int i in arrSaveType)
         {
-            transFromConstruction[i].DOPause();
+            transFromConstruction[i].DOKill();
         }
 
         foreach (int i in arrSaveType)

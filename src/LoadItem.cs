@@ -215,6 +215,12 @@ public class LoadItem : MonoBehaviour
 
     private void GetConstruction(int type, Vector3 position)
     {
+        // A type still moving restarts: its old tween and its older list entry go.
+        if (transFromConstruction[type].DOKill() > 0)
+        {
+            arrSaveType.Remove(type);
+            Common.saveTypeItem.Remove(transFromConstruction[type].gameObject);
+        }
         switch (type)
         {
             case 0:
@@ -297,7 +303,7 @@ public class LoadItem : MonoBehaviour
     {
         foreach (int i in arrSaveType)
         {
-            transFromConstruction[i].DOPause();
+            transFromConstruction[i].DOKill();
         }
 
         foreach (int i in arrSaveType)

@@ -1,5 +1,5 @@
 // Stand-in for the tween library (namespace DG.Tweening): local moves on one axis, a path through
-// several values, ease, completion callbacks, pause and play by target. Tweens advance once a
+// several values, ease, completion callbacks, pause, play and kill by target. Tweens advance once a
 // frame by scaled time and end with their scene.
 using System;
 using System.Collections.Generic;
@@ -137,5 +137,8 @@ namespace DG.Tweening
 
 		public static int DOPause(this Transform target) { return DOTween.Set(target, true); }
 		public static int DOPlay(this Transform target) { return DOTween.Set(target, false); }
+
+		/// <summary>Ends every tween of the target where it stands, without its OnComplete.</summary>
+		public static int DOKill(this Transform target) { return DOTween.tweens.RemoveAll(t => t.target == target); }
 	}
 }

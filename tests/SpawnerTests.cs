@@ -4,7 +4,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>The spawners' draws and bookkeeping: items before 120, lane four, the lane an obstacle
-/// records, LoadConstruction_3's list, and which item ends.</summary>
+/// records, LoadConstruction_3's list, which item ends, a pooled object sent again, and an item
+/// retimed at 100.</summary>
 public class SpawnerTests : GameTest
 {
 	[Fact]
@@ -83,6 +84,44 @@ public class SpawnerTests : GameTest
 		C<LoadItem>("item").LoadItemPlay(Common.lane);
 		Host.Wait(1.6);
 		Assert.False(Active("item/speed"));
+		Assert.True(Active("item/xeDua"));
+	}
+
+	[Fact]
+	public void APooledObjectSentAgainWhileMovingEndsOnlyWithItsNewTween()
+	{
+		Play();
+		GameObject obstacle = null;
+		for (int i = 0; i < 2; i++)
+		{
+			UnityEngine.Random.InitState(7);
+			C<LoadItem>("item").LoadItemPlay(Common.lane);
+			UnityEngine.Random.InitState(7);
+			C<LoadConstruction_2>("construction_2").LoadOpstruction(Common.lane);
+			obstacle = obstacle ?? Shown("construction_2").Single();
+			Host.Wait(0.5);
+		}
+		Host.Wait(1.55);
+		Assert.True(obstacle.activeSelf && Active("item/xeDua"));
+		Assert.Single(C<LoadItem>("item").arrSaveType);
+	}
+
+	[Fact]
+	public void AnItemRetimedAtAHundredEndsOnceAfterAPauseAndResume()
+	{
+		Play();
+		UnityEngine.Random.InitState(3);
+		C<LoadItem>("item").LoadItemPlay(Common.lane);
+		Host.Wait(0.1);
+		Common.score = 100;
+		Host.Wait(0.05);
+		C<LoadItem>("item").Pause();
+		C<LoadItem>("item").Resume();
+		Host.Wait(1.45);
+		Assert.False(Active("item/speed"));
+		UnityEngine.Random.InitState(7);
+		C<LoadItem>("item").LoadItemPlay(Common.lane);
+		Host.Wait(0.45);
 		Assert.True(Active("item/xeDua"));
 	}
 }
