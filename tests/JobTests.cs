@@ -77,10 +77,8 @@ public class JobTests : GameTest
 	[Fact]
 	public void SpawnersSendBarriersInTheRunnersLaneAndAnotherAndTheRoadScrolls()
 	{
-		Host.Start("Home");
+		Play();
 		C<UV_Scrolling>("planeCityOne").isVertical = true;
-		Host.Wait(2);
-		Host.Tap("btnPlay");
 		Host.Wait(1.05);
 		GameObject mine = Shown("construction").Single(), other = Shown("construction_2").Single();
 		Assert.Equal(-0.36f, mine.transform.localPosition.y, 2);
