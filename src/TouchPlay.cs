@@ -161,7 +161,7 @@ public class TouchPlay : MonoBehaviour {
 			audio.Pause();
 		}
 		if (Input.GetMouseButtonDown(0)) {
-			RaycastHit2D hit = Physics2D.Raycast((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
+			RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
 			if (hit.collider != null) {
 				// Each button check below is a separate if, so one hit object is tested against
 				// every button in turn.
