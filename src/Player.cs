@@ -371,8 +371,7 @@ public class Player : MonoBehaviour {
 	
 	IEnumerator Jump()
 	{
-		// Lasts as long as jumpDelay, though the field is not read here.
-		yield return new WaitForSeconds(0.5f);
+		yield return new WaitForSeconds(jumpDelay);
 		anim.SetTrigger("run");
 		jumping = false;
 		shadown.SetActive(true);
