@@ -45,10 +45,10 @@ public class AnimIconMafia: MonoBehaviour
 
     public void RunPlay()
     {
-        thisTransform.DOLocalMoveY(2f, 0.1f).SetEase(Ease.Linear).OnComplete(Enable); 
+        thisTransform.DOLocalMoveY(2f, 0.1f).SetEase(Ease.Linear).OnComplete(Disable); 
     }
 
-    void Enable()
+    void Disable()
     {
         // Stops the endless pulse before hiding.
         StopAllCoroutines();
@@ -75,7 +75,7 @@ public class AnimIconMafia: MonoBehaviour
             currentTime += Time.deltaTime;
             yield return null;
         } while (thisTransform.localScale != toScale);
-        // Grow and shrink coroutines start each other in turn, so the pulse runs until Enable
+        // Grow and shrink coroutines start each other in turn, so the pulse runs until Disable
         // stops it.
         StartCoroutine(AnimationZoomInBomb());
     }

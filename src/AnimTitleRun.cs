@@ -40,9 +40,9 @@ public class AnimTitleRun : MonoBehaviour {
 	public void RunPlay()
 	{
 		// Moves off screen to x = -7 in 0.1 s, then deactivates itself.
-		thisTransform.DOLocalMoveX(-7,0.1f,false).SetEase(Ease.Linear).OnComplete(Enable);		
+		thisTransform.DOLocalMoveX(-7,0.1f,false).SetEase(Ease.Linear).OnComplete(Disable);		
 	}
-	void Enable(){
+	void Disable(){
 		gameObject.SetActive(false);
 	}
 	// Update is called once per frame

@@ -27,9 +27,9 @@ public class TitleMafia : MonoBehaviour {
     {
 
         // Slides to local x 7 in 0.1 s before hiding.
-        thisTransform.DOLocalMoveX(7, 0.1f).SetEase(Ease.Linear).OnComplete(Enable);
+        thisTransform.DOLocalMoveX(7, 0.1f).SetEase(Ease.Linear).OnComplete(Disable);
     }
-    void Enable()
+    void Disable()
     {
         gameObject.SetActive(false);
     }
