@@ -135,8 +135,7 @@ public class CalnorenBase : MonoBehaviour {
 	//size resolution
 	public Vector2 ratioScreen () {
 		// Scale relative to a 1136x640 reference, e.g. 2272x1280 gives (2, 2).
-		Vector2 size = new Vector2 (Screen.width / 1136.0f, Screen.height / 640.0f);
-		return size;
+		return new Vector2 (Screen.width / 1136.0f, Screen.height / 640.0f);
 	}
 
 	//create list object
