@@ -299,8 +299,8 @@ public class LoadConstruction : MonoBehaviour {
 		Vector3 pos=transFromConstruction[j].localPosition;
 		// Time to finish the rest of the path at 8.4 units per second, e.g. x = 2.1 gives
 		// (2.1+6.3)/8.4 = 1 s.
-		float v=(pos.x-(-6.3f))/8.4f;
-		transFromConstruction[j].DOLocalMoveX(-6.3f,v,false).SetEase(Ease.Linear).OnComplete(disabled);
+		float duration=(pos.x-(-6.3f))/8.4f;
+		transFromConstruction[j].DOLocalMoveX(-6.3f,duration,false).SetEase(Ease.Linear).OnComplete(disabled);
 		}
 
 	}

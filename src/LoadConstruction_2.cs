@@ -301,9 +301,9 @@ public class LoadConstruction_2 : MonoBehaviour {
             // Duration scales with the distance left, at 8.4 units per second. An obstacle at x
             // 2.1 has 8.4 units left, so it takes 1 second; from the spawn point at 6.3 it takes
             // 12.6 / 8.4 = 1.5 seconds, the same as the new time.
-            float speed = length / 8.4f;//khoảng cách từ vật cản xuất hiện đến tối đa màn hình
+            float duration = length / 8.4f;//khoảng cách từ vật cản xuất hiện đến tối đa màn hình
 
-            transFromConstruction[i].DOLocalMoveX(-6.3f, speed).SetEase(Ease.Linear).OnComplete(disabled);
+            transFromConstruction[i].DOLocalMoveX(-6.3f, duration).SetEase(Ease.Linear).OnComplete(disabled);
         }
     }
 

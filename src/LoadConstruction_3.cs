@@ -215,9 +215,9 @@ public class LoadConstruction_3 : MonoBehaviour
             float length = startPos.x - (-6.3f);
             // For example, from x 6.3 the 12.6 units left take 1.5 seconds, the same as the new
             // spawn time.
-            float speed = length / 8.4f;//khoảng cách từ vật cản xuất hiện đến tối đa màn hình
+            float duration = length / 8.4f;//khoảng cách từ vật cản xuất hiện đến tối đa màn hình
 
-            transFromConstruction[i].DOLocalMoveX(-6.3f, speed).SetEase(Ease.Linear).OnComplete(disabled);
+            transFromConstruction[i].DOLocalMoveX(-6.3f, duration).SetEase(Ease.Linear).OnComplete(disabled);
         }
     }
 

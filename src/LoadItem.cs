@@ -313,9 +313,9 @@ public class LoadItem : MonoBehaviour
             float length = startPos.x - (-6.3f);
             // 8.4 units per second from the current x; an item at x 0 has 6.3 units left, so it
             // takes 0.75 seconds.
-            float speed = length / 8.4f;//khoảng cách từ vật cản xuất hiện đến tối đa màn hình
+            float duration = length / 8.4f;//khoảng cách từ vật cản xuất hiện đến tối đa màn hình
 
-            transFromConstruction[i].DOLocalMoveX(-6.3f, speed).SetEase(Ease.Linear).OnComplete(disabled);
+            transFromConstruction[i].DOLocalMoveX(-6.3f, duration).SetEase(Ease.Linear).OnComplete(disabled);
         }
     }
 
