@@ -49,12 +49,17 @@ public abstract class GameTest : IDisposable
 		return C<Animator>("Player").GetCurrentAnimatorStateInfo(0).IsName("run");
 	}
 
-	/// <summary>An item from LoadItem (Random seeded so it draws the type wanted), the runner swiped
-	/// into its lane, and the frames until it is taken.</summary>
-	protected static void Pickup(int seed)
+	/// <summary>An item from LoadItem outside the runner's lane, Random seeded so it draws the type wanted.</summary>
+	protected static void SpawnItem(int seed)
 	{
 		UnityEngine.Random.InitState(seed);
 		C<LoadItem>("item").LoadItemPlay(Common.lane);
+	}
+
+	/// <summary>A seeded item, the runner swiped into its lane, and the frames until it is taken.</summary>
+	protected static void Pickup(int seed)
+	{
+		SpawnItem(seed);
 		SwipeTo(LaneOf(Shown("item").Single()));
 		for (int i = 0; i < 200 && Shown("item").Length > 0; i++) Host.Wait(0.01);
 	}

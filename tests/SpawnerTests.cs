@@ -77,11 +77,9 @@ public class SpawnerTests : GameTest
 	public void AnItemsEndHidesThatItemNotTheNewest()
 	{
 		Play();
-		UnityEngine.Random.InitState(3);
-		C<LoadItem>("item").LoadItemPlay(Common.lane);
+		SpawnItem(3);
 		Host.Wait(0.5);
-		UnityEngine.Random.InitState(7);
-		C<LoadItem>("item").LoadItemPlay(Common.lane);
+		SpawnItem(7);
 		Host.Wait(1.6);
 		Assert.False(Active("item/speed"));
 		Assert.True(Active("item/xeDua"));
@@ -94,8 +92,7 @@ public class SpawnerTests : GameTest
 		GameObject obstacle = null;
 		for (int i = 0; i < 2; i++)
 		{
-			UnityEngine.Random.InitState(7);
-			C<LoadItem>("item").LoadItemPlay(Common.lane);
+			SpawnItem(7);
 			UnityEngine.Random.InitState(7);
 			C<LoadConstruction_2>("construction_2").LoadOpstruction(Common.lane);
 			obstacle = obstacle ?? Shown("construction_2").Single();
@@ -110,8 +107,7 @@ public class SpawnerTests : GameTest
 	public void AnItemRetimedAtAHundredEndsOnceAfterAPauseAndResume()
 	{
 		Play();
-		UnityEngine.Random.InitState(3);
-		C<LoadItem>("item").LoadItemPlay(Common.lane);
+		SpawnItem(3);
 		Host.Wait(0.1);
 		Common.score = 100;
 		Host.Wait(0.05);
@@ -119,8 +115,7 @@ public class SpawnerTests : GameTest
 		C<LoadItem>("item").Resume();
 		Host.Wait(1.45);
 		Assert.False(Active("item/speed"));
-		UnityEngine.Random.InitState(7);
-		C<LoadItem>("item").LoadItemPlay(Common.lane);
+		SpawnItem(7);
 		Host.Wait(0.45);
 		Assert.True(Active("item/xeDua"));
 	}
